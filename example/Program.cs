@@ -1,4 +1,4 @@
-// Example: the Unity engine's and the game's part, over stubs/.
+// Example: Unity's and the game's part, over stubs/.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -53,16 +53,13 @@ namespace LANNOLIX.Audio.Example
     bool _isPlaying;
     float _volume = 1;
 
-    public override void FadeVolumeOverTime( float targetVol, float aTime ) => SetVolume( targetVol ); // no frames to fade over
+    public override void FadeVolumeOverTime( float targetVol, float aTime ) => SetVolume( targetVol );
     public override void SetVolume( float value ) => _volume = value;
     public override float GetVolume() => _volume;
     public override string GetEventName() => eventName;
     public override bool GetIsPlaying() => _isPlaying;
 
-    public override void Stop() {
-      _isPlaying = false;
-      Debug.Log( "Stopped " + eventName );
-    }
+    public override void Stop() => _isPlaying = false;
 
     public override void Play( string optAudioName = "" ) {
       _isPlaying = true;

@@ -46,7 +46,7 @@ namespace LANNOLIX.Audio.API
     }
 
     protected virtual void OnDestroy() {
-      if( AudioManager.Instance.isInitialized ) {
+      if( AudioManager._instance && AudioManager.Instance.isInitialized ) {
         AudioManager.Instance.audioManager.UnregisterAudioCollection( this );
       }
     }

@@ -5,7 +5,7 @@ namespace LANNOLIX.Audio.API
 
   public class AudioManager : MonoBehaviour {
 
-    static AudioManager _instance;
+    internal static AudioManager _instance;
 
     public static AudioManager Instance {
       get {

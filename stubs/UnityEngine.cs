@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-    // Even private and on a base class, as Unity does; the first frame's player sends Start.
+    // Even private and on a base class, as Unity does.
     public void SendMessage( string methodName ) {
       for( Type type = GetType(); type != null; type = type.BaseType ) {
         MethodInfo method = type.GetMethod( methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic );
@@ -72,7 +72,7 @@ namespace UnityEngine
 
     public static void Log( object message ) => Console.WriteLine( message );
 
-    public static void LogError( object message ) => Console.Error.WriteLine( message );
+    public static void LogError( object message ) => Console.WriteLine( message );
 
   }
 }

@@ -15,7 +15,6 @@ namespace LANNOLIX.Audio.Tests
     public AudioTests() {
       Object.Destroy( AudioManager.Instance );
       System.Console.SetOut( _log );
-      System.Console.SetError( _log );
     }
 
     static ConsoleAudioEngine SetEngine() {
@@ -52,12 +51,15 @@ namespace LANNOLIX.Audio.Tests
 
     [Fact]
     public void CollectionRegistersOnlyWhenAwakingAfterEngine() {
-      NewCollection();
+      ConsoleAudioCollection early = NewCollection();
       ConsoleAudioEngine engine = SetEngine();
       ConsoleAudioCollection late = NewCollection();
       Assert.Equal( new[] { late }, engine.collections );
       Object.Destroy( late );
       Assert.Empty( engine.collections );
+      Object.Destroy( AudioManager.Instance );
+      Object.Destroy( early );
+      Assert.False( AudioManager._instance );
     }
 
     [Fact]
